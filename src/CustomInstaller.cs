@@ -55,11 +55,11 @@ namespace TeachClient.CustomSetup
                 // The result is cached in _path, so Context is read only on the first call that
                 // finds the field empty.
                 if (string.IsNullOrEmpty(_path)) {
-                    // Strip trailing slashes first so a value like 'C:\Setup\' becomes 'C:\Setup'
-                    // once its quotes are removed. Throws if pSourceDir is missing.
-                    _path = Context.Parameters["pSourceDir"].TrimEnd(new[] { '\\', '/' });
+                    // Remove the quotes first, then trailing slashes, so a value like 'C:\Setup\'
+                    // becomes C:\Setup. Throws if pSourceDir is missing.
+                    _path = Context.Parameters["pSourceDir"];
                     if (_path.StartsWith("'")) _path = _path.Substring(1);
-                    _path = _path.TrimEnd(new[] { '\'' });
+                    _path = _path.TrimEnd(new[] { '\'' }).TrimEnd(new[] { '\\', '/' });
                 }
                 return _path;
             }

@@ -70,5 +70,15 @@ namespace TeachClient.CustomSetup.Tests
             Install(null);
             Assert.Empty(Directory.GetFiles(_target));
         }
+
+        [Fact]
+        public void LocalPathDropsQuotesAndTrailingSlashesOnce()
+        {
+            CustomInstaller quoted = Installer(@"'C:\Setup\'");
+            Assert.Equal(@"C:\Setup", quoted.LocalPath);
+            quoted.Context.Parameters["pSourceDir"] = "/Other";
+            Assert.Equal(@"C:\Setup", quoted.LocalPath);
+            Assert.Equal("/srv/Setup", Installer("/srv/Setup/").LocalPath);
+        }
     }
 }

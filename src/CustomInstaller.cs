@@ -58,7 +58,7 @@ namespace TeachClient.CustomSetup
                     // becomes C:\Setup. Throws if pSourceDir is missing.
                     _path = Context.Parameters["pSourceDir"];
                     if (_path.StartsWith("'")) _path = _path.Substring(1);
-                    _path = _path.TrimEnd(new[] { '\'' }).TrimEnd(new[] { '\\', '/' });
+                    _path = _path.TrimEnd('\'').TrimEnd('\\', '/');
                 }
                 return _path;
             }
